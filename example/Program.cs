@@ -11,10 +11,10 @@ Console.WriteLine($"{properties.pluginname} {properties.pluginversion} by {prope
 plugin.Init_event(entry);
 plugin.Startup_event();
 plugin.Loop_event();
+string state(bool on) => on ? "on" : "off";
 foreach (int button in args.Skip(1).Select(int.Parse))
 {
     plugin.Buttonpress_event(button, true);
-    string state(bool on) => on ? "on" : "off";
     Console.Write($"Button {button}: {state(entry.Getbuttonstate(button))}");
     if (button > 5000 && button <= 5000 + entry.GetMaxLED())
         Console.Write($", LED {button - 5000}: {state(entry.GetLED(button - 5000))}");
