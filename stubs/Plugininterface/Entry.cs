@@ -21,19 +21,19 @@ namespace Plugininterface
         // The plug-in whose window the host was last asked to open.
         public string ShownPlugin;
 
-        private readonly string profilePath;
+        private readonly string[] profile;
         private readonly HashSet<int> buttonsOn = new HashSet<int>();
         private readonly bool[] leds = new bool[256];
 
         public Entry(string profilePath)
         {
-            this.profilePath = profilePath;
+            profile = File.ReadAllLines(profilePath);
         }
 
         public string Readkey(string section, string key, string defaultValue)
         {
             string current = null;
-            foreach (var raw in File.ReadAllLines(profilePath))
+            foreach (var raw in profile)
             {
                 var line = raw.Trim();
                 int eq = line.IndexOf('=');
