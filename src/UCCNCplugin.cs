@@ -33,8 +33,7 @@ public class UCCNCplugin
         this.UC = UC;
 
         // UBound returns the last index (100), so the loop runs 101 times, inclusive.
-        var loopTo = Information.UBound(PluginDLLs, 1);
-        for (int i = 0, loopTo1 = loopTo; i <= loopTo1; i++)
+        for (int i = 0; i <= Information.UBound(PluginDLLs, 1); i++)
             PluginDLLs[i] = UC.Readkey("SwLED", "PluginButton" + (i + 4900).ToString("D3"), "");
         // Set last, so button presses are ignored until every key has been read.
         KeysEnabled = true;
@@ -157,7 +156,6 @@ public class UCCNCplugin
                 // The first part is "path,flag". The flag is optional and defaults to false.
                 var pluginParameters = sPluginDatas[0].Split(',');
 
-                string sFullPluginPath = pluginParameters[0];
                 bool bAlwaysActive = false;
                 if (Information.UBound(pluginParameters, 1) > 0)
                 {
@@ -228,17 +226,14 @@ public class UCCNCplugin
         // UC.IsMoving is called on a separate thread that copies the caller's culture, and the
         // caller busy-waits until it finishes.
         var ant = new Thread(CheckIsMoving);
+        ant.CurrentCulture = Thread.CurrentThread.CurrentCulture;
+        ant.Start();
+        do
         {
-            var withBlock = ant;
-            withBlock.CurrentCulture = Thread.CurrentThread.CurrentCulture;
-            withBlock.Start();
-            do
-            {
-            }
-            while (ant.IsAlive);
-            // Read only after the worker thread has ended, so it holds the value from this call.
-            return IsMovingFlag;
         }
+        while (ant.IsAlive);
+        // Read only after the worker thread has ended, so it holds the value from this call.
+        return IsMovingFlag;
     }
 
     private void CheckIsMoving()
