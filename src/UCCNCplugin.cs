@@ -225,13 +225,13 @@ public class UCCNCplugin
     {
         // UC.IsMoving is called on a separate thread that copies the caller's culture, and the
         // caller busy-waits until it finishes.
-        var ant = new Thread(CheckIsMoving);
-        ant.CurrentCulture = Thread.CurrentThread.CurrentCulture;
-        ant.Start();
+        var worker = new Thread(CheckIsMoving);
+        worker.CurrentCulture = Thread.CurrentThread.CurrentCulture;
+        worker.Start();
         do
         {
         }
-        while (ant.IsAlive);
+        while (worker.IsAlive);
         // Read only after the worker thread has ended, so it holds the value from this call.
         return IsMovingFlag;
     }
